@@ -30,6 +30,7 @@ public class ManageTutorial2 : MonoBehaviour {
 				Time.timeScale = 1;
 				GetComponent<Animator> ().SetBool ("tut1exit", true);
 				InitScript.Instance.gamepaused = false;
+				PlayerManager.instance.level2Tut = true;
 
 			}
 		}

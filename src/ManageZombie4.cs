@@ -164,12 +164,12 @@ public class ManageZombie4 : MonoBehaviour {
 						int numberLevel = Convert.ToInt32 (Application.loadedLevelName);
 						numberLevel++;
 						AWSManager.Instance.UserInfo.Progress = numberLevel.ToString ();
-						// Both branches save offline and show the end screen; a logged-in player
-						// also gets the "Loading" image, which must exist in the scene or Find
-						// returns null.
+						// A logged-in player saves on Cognito behind the "Loading" image, which
+						// must exist in the scene or Find returns null; others save offline. Both
+						// branches show the end screen.
 						if (FBManager.Instance.IsLoggedIn) {
 								GameObject.Find ("Loading").GetComponent<Image> ().enabled = true;
-								AWSManager.Instance.SaveOffLine ();
+								AWSManager.Instance.SaveOnCognito ();
 								GameManager.Instance.endgame.SetActive (true);
 						} else {
 								AWSManager.Instance.SaveOffLine ();
