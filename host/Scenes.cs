@@ -262,8 +262,10 @@ public static class Scenes
 		Common();
 		GameObject canvas = Obj("Canvas");
 		Box(Obj("Floor", 0, -5.6f), 40, 2);
-		Box(Obj("WallLeft", -13.3f, 0), 1, 30);
-		Box(Obj("WallRight", 13.3f, 0), 1, 30).AddComponent<ManageWallRIght>();
+		// The walls keep the ball in play; zombies (layer 8) ignore layer 9 and walk through them.
+		GameObject wallLeft = Box(Obj("WallLeft", -13.3f, 0), 1, 30), wallRight = Box(Obj("WallRight", 13.3f, 0), 1, 30);
+		wallLeft.layer = wallRight.layer = 9;
+		wallRight.AddComponent<ManageWallRIght>();
 		Obj("ServiceInit").AddComponent<ServiceInit>();
 		Obj("Loading").AddComponent<Image>().enabled = false;
 		Label("LevelStartText", n == 0 ? "Mission" : "Level " + n);
