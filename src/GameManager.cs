@@ -263,6 +263,19 @@ public class GameManager : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// Called when the zombie marked last is knocked down; true, once, when that wins the level. On a
+	/// level with a boss the boss comes in instead.
+	/// </summary>
+	public bool LastZombieDown(){
+		if (Won)
+			return false;
+		Won = true;
+		if (HasABoss)
+			ManageZombie4.instance.Appear ();
+		return !HasABoss;
+	}
+	
 	// Update is called once per frame
 	void Update () {
 	

@@ -280,13 +280,8 @@ public class ManageZombie1 : MonoBehaviour {
 					dead=true;
 
 					HP.valueCurrent=0;
-					if(isLastZombie && !GameManager.Instance.Won){
-						GameManager.Instance.Won = true;
-						if(GameManager.Instance.HasABoss)
-							ManageZombie4.instance.Appear();
-						else
-							StartCoroutine(wonlevel());
-					}
+					if(isLastZombie && GameManager.Instance.LastZombieDown())
+						StartCoroutine(wonlevel());
 
 					// Each knockdown adds one coin to the running "MoneyAux" total, which gameover
 					// and wonlevel later credit.

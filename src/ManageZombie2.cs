@@ -298,13 +298,8 @@ public class ManageZombie2 : MonoBehaviour
 				CryptoPlayerPrefs.SetInt ("MoneyAux", CryptoPlayerPrefs.GetInt ("MoneyAux") + 3);
 				dead = true;
 				HP.valueCurrent = 0;
-				if(isLastZombie && !GameManager.Instance.Won){
-					GameManager.Instance.Won = true;
-					if(GameManager.Instance.HasABoss)
-						ManageZombie4.instance.Appear();
-					else
-						StartCoroutine(wonlevel());
-				}
+				if(isLastZombie && GameManager.Instance.LastZombieDown())
+					StartCoroutine(wonlevel());
 			} else {
 				// On a survived hit the collider and physics are off for 0.1 s, which stops a
 				// single ball contact from registering several hits.

@@ -228,13 +228,8 @@ public class ManageZombie3 : MonoBehaviour
 				CryptoPlayerPrefs.SetInt ("MoneyAux", CryptoPlayerPrefs.GetInt ("MoneyAux")+5);
 				dead = true;
 				HP.valueCurrent = 0;
-				if(isLastZombie && !GameManager.Instance.Won){
-					GameManager.Instance.Won = true;
-					if(GameManager.Instance.HasABoss)
-						ManageZombie4.instance.Appear();
-					else
-						StartCoroutine(wonlevel());
-				}
+				if(isLastZombie && GameManager.Instance.LastZombieDown())
+					StartCoroutine(wonlevel());
 			} else {
 					// The collider is off for 0.1 s (ReenableCollider) so that one contact does
 					// not count as several hits.

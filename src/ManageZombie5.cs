@@ -339,13 +339,8 @@ public class ManageZombie5 : MonoBehaviour
 		dead = true;
 		
 		HP.valueCurrent = 0;
-		if(isLastZombie && !GameManager.Instance.Won){
-			GameManager.Instance.Won = true;
-			if(GameManager.Instance.HasABoss)
-				ManageZombie4.instance.Appear();
-			else
-				StartCoroutine(wonlevel());
-		}
+		if(isLastZombie && GameManager.Instance.LastZombieDown())
+			StartCoroutine(wonlevel());
 		AudioManager.AudioGeneral.HitBolaNoZombiePlay();
 		CryptoPlayerPrefs.SetInt("MoneyAux",CryptoPlayerPrefs.GetInt("MoneyAux") + 7);
 		GameManager.Instance.score++;
