@@ -57,7 +57,7 @@ public class ServiceInit : MonoBehaviour {
 
     public void FBLogOut()
     {
-        //X
+        FB.LogOut();
         FBManager.Instance.IsLoggedIn = false;
         Debug.Log("Logged Out Success!");
     }
