@@ -9,7 +9,6 @@ public static class LevelsMap
 	public static void ClearAllProgress()
 	{
 		PlayerPrefs.DeleteKey(Key);
-		PlayerPrefs.Save();
 	}
 
 	public static void CompleteLevel(int number)
@@ -18,6 +17,5 @@ public static class LevelsMap
 		if (Array.IndexOf(list.Split(','), number.ToString()) >= 0)
 			return;
 		PlayerPrefs.SetString(Key, list == "" ? number.ToString() : list + "," + number);
-		PlayerPrefs.Save();
 	}
 }
