@@ -29,23 +29,50 @@ public static class Play
 		Engine.Frame();
 	}
 
-	/// <summary>Presses the Button on the active object of that name; false when there is none or it is not interactable.</summary>
+	/// <summary>Presses the Button on the active object of that name; false when a player can't reach it.</summary>
 	public static bool Click(string name)
 	{
 		Button button = GameObject.Find(name)?.GetComponent<Button>();
-		if (button == null || !button.interactable)
+		if (!Reachable(button))
 			return false;
 		button.onClick.Invoke();
 		Engine.Frame();
 		return true;
 	}
 
-	/// <summary>Each active object that holds a Text or TextMesh, with its text.</summary>
+	// Interactable, and not in a window that its Animator's ShowSkins hides.
+	static bool Reachable(Button button)
+	{
+		Animator window = button?.transform.parent?.GetComponent<Animator>();
+		return button != null && button.interactable && !(window != null && window.bools.TryGetValue("ShowSkins", out bool shown) && !shown);
+	}
+
+	/// <summary>
+	/// What a player sees, a line an active object: its text, a button that can be pressed, a bar's value, a
+	/// sprite's place (with its turn and scale where not the default) and the Animator's bools that are on.
+	/// </summary>
 	public static IEnumerable<string> Show()
 	{
-		foreach (GameObject go in Engine.SceneObjects.ToArray())
-			if (go.activeInHierarchy && (go.GetComponent<Text>()?.text ?? go.GetComponent<TextMesh>()?.text) is string text)
-				yield return go.name + ": " + text;
+		foreach (GameObject go in Engine.SceneObjects.ToArray()) {
+			if (!go.activeInHierarchy)
+				continue;
+			List<string> seen = new List<string>();
+			if ((go.GetComponent<Text>()?.text ?? go.GetComponent<TextMesh>()?.text) is string text)
+				seen.Add(text);
+			if (Reachable(go.GetComponent<Button>()))
+				seen.Add("button");
+			if (go.GetComponent<EnergyBar>() is EnergyBar bar)
+				seen.Add(bar.valueCurrent + "/" + bar.valueMax);
+			Transform t = go.transform;
+			if (go.GetComponent<SpriteRenderer>() is SpriteRenderer sprite && sprite.enabled)
+				seen.Add(FormattableString.Invariant($"at ({t.position.x:0.#}, {t.position.y:0.#})")
+					+ (t.eulerAngles.z != 0 ? FormattableString.Invariant($" turned {t.eulerAngles.z:0.#}") : "")
+					+ (!t.localScale.Equals(Vector3.one) ? FormattableString.Invariant($" scale ({t.localScale.x:0.##}, {t.localScale.y:0.##})") : ""));
+			if (go.GetComponent<Animator>() is Animator animator)
+				seen.AddRange(animator.bools.Where(b => b.Value).Select(b => b.Key));
+			if (seen.Count > 0)
+				yield return go.name + ": " + string.Join(", ", seen);
+		}
 	}
 }
 

@@ -293,8 +293,9 @@ public static class Scenes
 		pm.staticPlayer = Obj("StaticPlayer", 0, -3.6f).transform;
 		pm.playerHp = hp;
 		pm.MissTxt = Label("MissTxt", "Miss", null, false).gameObject;
+		// The revive window is shown by its Animator's ShowSkins, off until a revive is offered.
 		GameObject revive = Obj("ReviveWindow");
-		revive.AddComponent<Animator>();
+		revive.AddComponent<Animator>().SetBool("ShowSkins", false);
 		Btn("WatchVideoBtn", pm.ShowVideoHp, revive);
 		Btn("NoThanksBtn", pm.RemoveShowRevive, revive);
 
@@ -323,7 +324,8 @@ public static class Scenes
 		gm.side = Enumerable.Range(0, count).Select(i => i % 2 == 1).ToArray();
 		gm.timetowait = Enumerable.Repeat(3f - n * 0.05f, count).ToArray();
 
-		GameObject menu = Obj("Menu");
+		// The mission starts at once, with no start menu.
+		GameObject menu = Obj("Menu", 0, 0, null, n > 0);
 		StartGame start = Obj("StartGame").AddComponent<StartGame>();
 		start.anim = menu.AddComponent<Animator>();
 		start.gm = gm;

@@ -265,7 +265,7 @@ public class GameManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Called when the zombie marked last is knocked down; true, once, when that wins the level. On a
-	/// level with a boss the boss comes in instead.
+	/// level with a boss the boss comes in instead; otherwise the zombies still standing stop.
 	/// </summary>
 	public bool LastZombieDown(){
 		if (Won)
@@ -273,6 +273,8 @@ public class GameManager : MonoBehaviour {
 		Won = true;
 		if (HasABoss)
 			ManageZombie4.instance.Appear ();
+		else
+			canWalk = false;
 		return !HasABoss;
 	}
 	

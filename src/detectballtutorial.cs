@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Level 1's kick tutorial. ManageZombie1 stops taps, sets showtut and moves it over the left
-/// detector; it waits for the ball there, pauses until a tap, then gives control back and moves
-/// away.
+/// detector; it waits for the ball there, then pauses with control given back, so that the tap
+/// which ends the pause is the player's kick, and moves away.
 /// </summary>
 public class detectballtutorial : MonoBehaviour {
 
@@ -32,12 +32,12 @@ public class detectballtutorial : MonoBehaviour {
 			Vector2 spot = new Vector2 (PlayerManager.instance.detectLeft.position.x, PlayerManager.instance.ball.transform.position.y);
 			if (Physics2D.OverlapCircle (spot, 1f, 1 << 10) != null) {
 				waitingTap = true;
+				PlayerManager.instance.gameStartedAux = true;
 				Time.timeScale = 0;
 				InitScript.Instance.gamepaused = true;
 			}
 		} else if (Input.GetMouseButtonDown (0)) {
 			waitingTap = false;
-			PlayerManager.instance.gameStartedAux = true;
 			Time.timeScale = 1;
 			InitScript.Instance.gamepaused = false;
 			showtut = false;

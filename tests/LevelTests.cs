@@ -92,9 +92,16 @@ public class LevelTests : GameTest
 	public void ReviveOnceThenTheLevelFails()
 	{
 		StartLevel("3");
+		Play.Wait(4);
+		// The revive window's buttons can't be reached until a revive is offered.
+		Assert.False(Play.Click("WatchVideoBtn") || Play.Click("NoThanksBtn"));
+		Assert.Null(GameObject.Find("EndTitle"));
+		Assert.Contains(Play.Show(), l => l.StartsWith("Zombie1(Clone): at ("));
+		Assert.DoesNotContain(Play.Show(), l => l.StartsWith("ReviveWindow") || l.StartsWith("WatchVideoBtn"));
 		LetZombiesBite();
 		Assert.True(GameManager.Instance.usedRevive);
 		Assert.False(GameManager.Instance.canWalk);
+		Assert.Subset(Play.Show().ToHashSet(), new HashSet<string> { "PlayerHP: 0/100", "ReviveWindow: ShowSkins", "WatchVideoBtn: button" });
 		Play.Click("WatchVideoBtn");
 		Assert.Equal(100, PlayerManager.instance.playerHp.valueCurrent);
 		Play.Wait(0.2f);
@@ -111,18 +118,24 @@ public class LevelTests : GameTest
 	[Fact]
 	public void MissionStartsAtOnceAndAWinDoublesTheCoins()
 	{
-		UnityEngine.Random.InitState(3);
+		UnityEngine.Random.InitState(1);
 		Play.Load("mission");
 		Play.Wait(0.1f);
 		Assert.True(GameManager.Instance.enabled && PlayerManager.instance.gameStartedAux);
 		Assert.InRange(GameManager.Instance.QtZombies, 10, 39);
-		int money = 0;
-		for (int i = 0; i < 300 * 60 && !Ended(); i++) {
-			money = MoneyAux();
+		Assert.False(Play.Click("LeaveMenuBtn"));
+		for (int i = 0; i < 300 * 60 && !GameManager.Instance.Won; i++)
 			KickWhenReady();
-		}
+		int money = MoneyAux(), hp = PlayerManager.instance.playerHp.valueCurrent;
+		// Zombies still standing when the last one spawned goes down stop: no bite turns the win into a loss.
+		Assert.Contains(Engine.SceneObjects, o => o.tag == "enemy" && !Dead(o));
+		Play.Wait(30);
+		Play.Click("NoThanksBtn");
+		Play.Wait(1.1f);
+		Assert.Equal(hp, PlayerManager.instance.playerHp.valueCurrent);
 		Assert.Equal("Mission Owned", Text("EndTitle"));
 		Assert.Equal((2 * money).ToString(), Text("EndCoins"));
+		Assert.Equal(2 * money, AWSManager.Instance.UserInfo.Coins);
 	}
 
 	[Fact]

@@ -106,9 +106,13 @@ public class PowerTests : GameTest
 		Assert.False(PlayerManager.instance.gameStartedAux);
 		Assert.True(Until(() => Time.timeScale == 0, 20));
 		Assert.True(InitScript.Instance.gamepaused);
+		// The tap that ends the pause is the kick: the ball, on its way right, goes back left and a
+		// knockdown follows with no other tap.
 		Play.Tap(320, 300);
 		Assert.True(PlayerManager.instance.gameStartedAux);
 		Assert.Equal(1, Time.timeScale);
+		Assert.True(PlayerManager.instance.ball.GetComponent<Rigidbody2D>().velocity.x < 0);
+		Assert.True(Until(() => GameManager.Instance.score == 5, 6));
 		KickUntil(() => GameObject.Find("EndTitle") != null, 60);
 		Assert.Equal("Level Owned", Text("EndTitle"));
 	}

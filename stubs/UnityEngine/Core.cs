@@ -167,7 +167,7 @@ namespace UnityEngine
 	public partial class Animator : Behaviour
 	{
 		public RuntimeAnimatorController runtimeAnimatorController;
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		internal readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void SetBool(string name, bool value) { bools[name] = value; }
 	}
 
