@@ -44,7 +44,15 @@ public static class Play
 	static bool Reachable(Button button)
 	{
 		Animator window = button?.transform.parent?.GetComponent<Animator>();
-		return button != null && button.interactable && !(window != null && window.bools.TryGetValue("ShowSkins", out bool shown) && !shown);
+		return button != null && button.interactable && (window == null || !window.bools.TryGetValue("ShowSkins", out bool shown) || shown);
+	}
+
+	// Where a sprite is, with its turn and scale where they are not the default.
+	static string Place(Transform t)
+	{
+		return FormattableString.Invariant($"at ({t.position.x:0.#}, {t.position.y:0.#})")
+			+ (t.eulerAngles.z != 0 ? FormattableString.Invariant($" turned {t.eulerAngles.z:0.#}") : "")
+			+ (!t.localScale.Equals(Vector3.one) ? FormattableString.Invariant($" scale ({t.localScale.x:0.##}, {t.localScale.y:0.##})") : "");
 	}
 
 	/// <summary>
@@ -63,11 +71,8 @@ public static class Play
 				seen.Add("button");
 			if (go.GetComponent<EnergyBar>() is EnergyBar bar)
 				seen.Add(bar.valueCurrent + "/" + bar.valueMax);
-			Transform t = go.transform;
 			if (go.GetComponent<SpriteRenderer>() is SpriteRenderer sprite && sprite.enabled)
-				seen.Add(FormattableString.Invariant($"at ({t.position.x:0.#}, {t.position.y:0.#})")
-					+ (t.eulerAngles.z != 0 ? FormattableString.Invariant($" turned {t.eulerAngles.z:0.#}") : "")
-					+ (!t.localScale.Equals(Vector3.one) ? FormattableString.Invariant($" scale ({t.localScale.x:0.##}, {t.localScale.y:0.##})") : ""));
+				seen.Add(Place(go.transform));
 			if (go.GetComponent<Animator>() is Animator animator)
 				seen.AddRange(animator.bools.Where(b => b.Value).Select(b => b.Key));
 			if (seen.Count > 0)
