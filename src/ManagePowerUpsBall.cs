@@ -30,10 +30,10 @@ public class ManagePowerUpsBall : MonoBehaviour {
 	}
 	/// <summary>
 	/// Hides the player and ball, plays the tornado, and takes one from the stock; removetornado
-	/// puts them back.
+	/// puts them back. No other is taken while one is on.
 	/// </summary>
 	public void UseTornado(){
-		if (CryptoPlayerPrefs.GetInt ("Tornado") > 0 && PlayerManager.instance.gameStartedAux && !InitScript.Instance.gamepaused) {
+		if (CryptoPlayerPrefs.GetInt ("Tornado") > 0 && !PlayerManager.instance.usingTornado && PlayerManager.instance.gameStartedAux && !InitScript.Instance.gamepaused) {
 			LeanTween.alpha (PlayerManager.instance.gameObject, 0, 0.1f);
 			PlayerManager.instance.usingTornado = true;
 			PlayerManager.instance.ball.SetActive (false);

@@ -267,12 +267,11 @@ public class ManageZombie1 : MonoBehaviour {
 
 	void OnCollisionEnter2D(Collision2D coll){
 
-		// A hit while dead is still counted; nothing here checks dead, so a falling enemy hit
-		// again by the ball scores and pays once more.
+		// A falling enemy hit again by the ball neither scores nor pays once more.
 		if(coll.gameObject.tag == "Ball" || coll.gameObject.tag == "BallTornado")
 		{
 
-				if(!GameManager.Instance.GameOver)
+				if(!GameManager.Instance.GameOver && !dead)
 				{
 					LeanTween.cancelAll(coll.gameObject);
 					Debug.Log("col with ball wall");

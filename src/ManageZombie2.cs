@@ -525,8 +525,8 @@ public class ManageZombie2 : MonoBehaviour
 
 
 		yield return new WaitForSeconds(1);
-		GetComponent<BoxCollider2D> ().enabled = true;
-		GetComponent<Animator> ().enabled = true;
+		GetComponent<BoxCollider2D> ().enabled = !dead;
+		GetComponent<Animator> ().enabled = !dead;
 		speed = 2;
 		transform.GetChild (3).gameObject.SetActive (false);
 		// The ball stays on fire for 4 s after the zombie recovers, 5 s after the hit in total.

@@ -412,14 +412,14 @@ public class ManageZombie3 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Burning lasts 1 s, after which speed is set to 2 rather than the previous value. The ball's
-	/// child 0 stays on 4 s longer.
+	/// Burning lasts 1 s, after which speed is set to 2 rather than the previous value and a living
+	/// enemy gets its collider and animator back. The ball's child 0 stays on 4 s longer.
 	/// </summary>
 	IEnumerator removeFire(GameObject ball)
 	{
 		yield return new WaitForSeconds (1f);
-		GetComponent<BoxCollider2D>().enabled = true;
-		GetComponent<Animator>().enabled = true;
+		GetComponent<BoxCollider2D>().enabled = !dead;
+		GetComponent<Animator>().enabled = !dead;
 		speed = 2f;
 		transform.GetChild(3).gameObject.SetActive(false);
 		yield return new WaitForSeconds (4f);

@@ -118,10 +118,10 @@ public class ManageZombie4 : MonoBehaviour {
 
 		public void wonlevel()
 		{		
-				// The scene name has to parse as an integer, or Convert.ToInt32 throws and the win
-				// flow never starts. Only the "mission" scene is handled by name, in the
-				// coroutine, after this call.
-				LevelsMap.CompleteLevel(Convert.ToInt32(Application.loadedLevelName));
+				// A numbered level is completed on the map; the "mission" scene has no number and
+				// is handled by name in the coroutine.
+				if (Application.loadedLevelName != "mission")
+						LevelsMap.CompleteLevel(Convert.ToInt32(Application.loadedLevelName));
 				GameManager.Instance.GameOver = true;
 				StartCoroutine (wonlevelRout ());
 				gameObject.GetComponent<SpriteRenderer>().enabled = false;

@@ -47,7 +47,8 @@ public class ManageZombie5 : MonoBehaviour
 		yield return new WaitForSeconds(0.3f);
 		yield return new WaitForSeconds(2f);
 		// Kinematic plus disabled collider lets balls pass through while hidden; both are restored
-		// before the dead check so a stopped cycle never leaves the zombie untouchable.
+		// (the collider only while alive) before the dead check so a stopped cycle never leaves a
+		// living zombie untouchable.
 		GetComponent<Rigidbody2D>().isKinematic = true;
 		gameObject.GetComponent<BoxCollider2D>().enabled = false;
 		GoInvisible = true;
@@ -56,7 +57,7 @@ public class ManageZombie5 : MonoBehaviour
 		
 		GetComponent<Rigidbody2D>().isKinematic = false;
 
-		gameObject.GetComponent<BoxCollider2D>().enabled = true;
+		gameObject.GetComponent<BoxCollider2D>().enabled = !dead;
 
 		if(dead || GameManager.Instance.GameOver)
 		{

@@ -206,8 +206,6 @@ public class PlayerManager : MonoBehaviour
 							Instantiate (glowParticle, hit.transform.position, Quaternion.identity);
 						}
 						
-						Instantiate (glowParticle, hit.transform.position, Quaternion.identity);
-						
 						
 						gameObject.GetComponent<SpriteRenderer> ().flipX = false;
 						

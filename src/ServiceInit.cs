@@ -108,8 +108,9 @@ public class ServiceInit : MonoBehaviour {
                 GameObject.Find("Loading").GetComponent<Image>().enabled = false;
             }
         }
-        catch (System.Exception)
+        catch (System.Exception ex)
         {
+            Debug.LogError("FB.Login: " + ex.Message);
         }
     }
 

@@ -41,6 +41,26 @@ public class PowerTests : GameTest
 	}
 
 	[Fact]
+	public void AnArmouredZombieKilledByTheFireBallStaysDown()
+	{
+		Stock("SkinBallFire", 20);
+		StartLevel("7");
+		ManageZombie3 killed = null;
+		for (int i = 0; i < 90 * 60 && killed == null; i++) {
+			if (!Power(0))
+				Play.Click("FireBallBtn");
+			KickWhenReady();
+			killed = Engine.SceneObjects.Select(o => o.GetComponent<ManageZombie3>()).FirstOrDefault(z => z != null && z.dead);
+		}
+		Assert.True(killed.transform.GetChild(3).gameObject.activeSelf);
+		// The fire goes out a second later; the body keeps its collider and animator off.
+		Play.Wait(1.1f);
+		Assert.False(killed.transform.GetChild(3).gameObject.activeSelf);
+		Assert.False(killed.GetComponent<BoxCollider2D>().enabled);
+		Assert.False(killed.GetComponent<Animator>().enabled);
+	}
+
+	[Fact]
 	public void IceBallFreezesTheZombiesNearTheOneItHits()
 	{
 		Stock("SkinBallIce", 1);
@@ -59,15 +79,17 @@ public class PowerTests : GameTest
 	}
 
 	[Fact]
-	public void TornadoShootsFourBallsLeftAndRightWhileThePlayerHides()
+	public void TornadoShootsFourBallsLeftAndRightWhileThePlayerHidesAndTakesNoOtherMeanwhile()
 	{
-		Stock("Tornado", 1);
+		Stock("Tornado", 2);
 		StartLevel("5");
 		Play.Wait(1);
 		Play.Click("TornadoBtn");
-		Assert.Equal(0, CryptoPlayerPrefs.GetInt("Tornado"));
+		Assert.Equal(1, CryptoPlayerPrefs.GetInt("Tornado"));
 		Assert.True(PlayerManager.instance.usingTornado);
 		Assert.False(Ball().activeSelf);
+		Play.Click("TornadoBtn");
+		Assert.Equal(1, CryptoPlayerPrefs.GetInt("Tornado"));
 		var seen = new List<GameObject>();
 		var sides = new List<int>();
 		float start = Time.time;
