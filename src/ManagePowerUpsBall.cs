@@ -55,15 +55,15 @@ public class ManagePowerUpsBall : MonoBehaviour {
 		for (int i = 0; i < 4; i++) {
 			GameObject Ball = Resources.Load ("Skins/Ball/Ball_NormalTornado") as GameObject;
 			GameObject ballAux = Instantiate (Ball, new Vector3 (0, -4, 0), Quaternion.identity) as GameObject;
-			// leftfalse keeps its value between tornados, so the next one goes on with the left
+			// nextLeft keeps its value between tornados, so the next one goes on with the left
 			// and right order.
-			if (!leftfalse) {
-				leftfalse = true;
+			if (!nextLeft) {
+				nextLeft = true;
 				ballAux.GetComponent <Rigidbody2D> ().AddForce (new Vector2 (2000, 100));
 
 			} else {
 				ballAux.GetComponent <Rigidbody2D> ().AddForce (new Vector2 (-2000, 100));
-				leftfalse = false;
+				nextLeft = false;
 
 			}
 			yield return new WaitForSeconds (0.2f);
@@ -75,6 +75,6 @@ public class ManagePowerUpsBall : MonoBehaviour {
 		LeanTween.alpha (PlayerManager.instance.gameObject, 1, 0.1f);
 		PlayerManager.instance.transform.GetChild (1).gameObject.SetActive (false);
 	}
-	private bool leftfalse;
+	private bool nextLeft;
 
 }

@@ -94,14 +94,14 @@ public class ManageZombie1 : MonoBehaviour {
 				GetComponent<Animator>().enabled=true;
 				if(flipx)
 				{
-					Vector3 hoje = transform.TransformPoint(new Vector3(0, 0, 0));
-					Debug.DrawRay(new Vector3(hoje.x,hoje.y+2,0), new Vector3(-4,0,0), Color.red);
+					Vector3 convergedPoint = transform.TransformPoint(Vector3.zero);
+					Debug.DrawRay(new Vector3(convergedPoint.x,convergedPoint.y+2,0), new Vector3(-4,0,0), Color.red);
 
 				}
 				else
 				{
-					Vector3 hoje = transform.TransformPoint(new Vector3(0, 0, 0));
-					Debug.DrawRay(new Vector3(hoje.x,hoje.y+2,0), new Vector3(4,0,0), Color.red);
+					Vector3 convergedPoint = transform.TransformPoint(Vector3.zero);
+					Debug.DrawRay(new Vector3(convergedPoint.x,convergedPoint.y+2,0), new Vector3(4,0,0), Color.red);
 				}
 
 				// Two separate ifs rather than if/else: at exactly equal x neither branch runs, so
@@ -316,10 +316,10 @@ public class ManageZombie1 : MonoBehaviour {
 					
 					AudioManager.AudioGeneral.HitBolaNoZombiePlay();
 
-					float distancey = UnityEngine.Random.Range(100f,500f);
+					float addForceUp = UnityEngine.Random.Range(100f,500f);
 				
 					// Knockback direction: an enemy facing right (not flipped) is thrown left and
-					// the plain ball bounces right, and the other way when flipped. distancey, 100
+					// the plain ball bounces right, and the other way when flipped. addForceUp, 100
 					// to 500, sets the ball's upward force.
 					if(!flipx)
 					{
@@ -328,7 +328,7 @@ public class ManageZombie1 : MonoBehaviour {
 						// the ball just bounces back.
 						if(!PlayerManager.instance.ball.transform.GetChild(0).gameObject.activeSelf && !PlayerManager.instance.ball.transform.GetChild(1).gameObject.activeSelf){
 						coll.collider.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-						coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(500,distancey));
+						coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(500,addForceUp));
 						}else{
 
 							if(PlayerManager.instance.ball.transform.GetChild(0).gameObject.activeSelf){
@@ -347,14 +347,14 @@ public class ManageZombie1 : MonoBehaviour {
 							}
 
 							if(PlayerManager.instance.ball.transform.GetChild(1).gameObject.activeSelf){
-								GameObject HitPart2 = Resources.Load("iced") as GameObject;
+								GameObject HitIce = Resources.Load("iced") as GameObject;
 								AudioManager.AudioGeneral.IceBallBreakPlay();
-								Instantiate(HitPart2, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y , gameObject.transform.position.z), Quaternion.identity);
+								Instantiate(HitIce, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y , gameObject.transform.position.z), Quaternion.identity);
 								// Ice freezes enemies nearby and then switches the ice effect off,
 								// so it applies to a single hit.
 								StartCoroutine(searchIceZombie());
 								coll.collider.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-								coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(500,distancey));
+								coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(500,addForceUp));
 								PlayerManager.instance.ball.transform.GetChild(1).gameObject.SetActive(false);
 							}
 								
@@ -373,7 +373,7 @@ public class ManageZombie1 : MonoBehaviour {
 					{
 						if(!PlayerManager.instance.ball.transform.GetChild(0).gameObject.activeSelf && !PlayerManager.instance.ball.transform.GetChild(1).gameObject.activeSelf){
 						coll.collider.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-						coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(-500,distancey));
+						coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(-500,addForceUp));
 						}else{
 	
 							if(PlayerManager.instance.ball.transform.GetChild(0).gameObject.activeSelf ){
@@ -386,12 +386,12 @@ public class ManageZombie1 : MonoBehaviour {
 							}
 
 							if(PlayerManager.instance.ball.transform.GetChild(1).gameObject.activeSelf){
-								GameObject HitPart2 = Resources.Load("iced") as GameObject;
+								GameObject HitIce = Resources.Load("iced") as GameObject;
 								AudioManager.AudioGeneral.IceBallBreakPlay();
-								Instantiate(HitPart2, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y , gameObject.transform.position.z), Quaternion.identity);
+								Instantiate(HitIce, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y , gameObject.transform.position.z), Quaternion.identity);
 								StartCoroutine(searchIceZombie());
 								coll.collider.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-								coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(-500,distancey));
+								coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(-500,addForceUp));
 								PlayerManager.instance.ball.transform.GetChild(1).gameObject.SetActive(false);
 							}
 								
@@ -490,10 +490,10 @@ public class ManageZombie1 : MonoBehaviour {
 	IEnumerator searchIceZombie(){
 
 
-				Collider2D[] hitRight= Physics2D.OverlapCircleAll(gameObject.transform.position, 4f,256);
+				Collider2D[] nearby= Physics2D.OverlapCircleAll(gameObject.transform.position, 4f,256);
 
 
-				foreach(Collider2D colaux in hitRight)
+				foreach(Collider2D colaux in nearby)
 
 				{
 				
@@ -520,7 +520,7 @@ public class ManageZombie1 : MonoBehaviour {
 
 		// The same collider array is reused after the wait; an enemy destroyed in the meantime
 		// would fail here on GetComponent.
-		foreach(Collider2D colaux in hitRight){
+		foreach(Collider2D colaux in nearby){
 			if(colaux.GetComponent<Collider2D>().tag == "enemy")
 			{
 

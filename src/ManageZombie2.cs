@@ -546,8 +546,8 @@ public class ManageZombie2 : MonoBehaviour
 	{
 		// The bit mask 1 << 8 limits the search to layer 8. The same array is reused after the
 		// wait, so enemies destroyed during those 2 s will still be in it.
-		Collider2D[] hitRight = Physics2D.OverlapCircleAll(gameObject.transform.position, 4f,1 << 8);
-		foreach (var colaux in hitRight)       
+		Collider2D[] nearby = Physics2D.OverlapCircleAll(gameObject.transform.position, 4f,1 << 8);
+		foreach (var colaux in nearby)       
 		{
 			if (colaux.tag == "enemy")
 			{
@@ -569,7 +569,7 @@ public class ManageZombie2 : MonoBehaviour
 
 		yield return new WaitForSeconds(2);
 
-		foreach (var colaux in hitRight)       
+		foreach (var colaux in nearby)       
 		{
 			if (colaux.tag == "enemy")
 			{

@@ -84,11 +84,11 @@ public class ManageZombie3 : MonoBehaviour
 				return;
 			GetComponent<Animator>().enabled = true;
 			if (flipx) {
-				Vector3 ze = transform.TransformPoint(Vector3.zero);
-				Debug.DrawRay (new Vector3 (ze.x, ze.y + 2, 0), new Vector3 (-4, 0, 0), Color.red);
+				Vector3 convergedPoint = transform.TransformPoint(Vector3.zero);
+				Debug.DrawRay (new Vector3 (convergedPoint.x, convergedPoint.y + 2, 0), new Vector3 (-4, 0, 0), Color.red);
 			} else {
-				Vector3 zr = transform.TransformPoint(Vector3.zero);
-				Debug.DrawRay (new Vector3 (zr.x,zr.y + 2, 0), new Vector3 (4, 0, 0), Color.red);
+				Vector3 convergedPoint = transform.TransformPoint(Vector3.zero);
+				Debug.DrawRay (new Vector3 (convergedPoint.x,convergedPoint.y + 2, 0), new Vector3 (4, 0, 0), Color.red);
 			}
 			// When x is exactly equal to the hero's, neither branch runs, so the enemy neither
 			// moves nor bites.
@@ -252,7 +252,7 @@ public class ManageZombie3 : MonoBehaviour
 				}
 			}
 			// Upward kick for the bouncing ball, between 100 and 500, drawn fresh on each hit.
-			float rand = UnityEngine.Random.Range(100f,500f);
+			float addForceUp = UnityEngine.Random.Range(100f,500f);
 			// This branch is for an enemy facing right, left of the hero. The else branch mirrors
 			// it with the signs swapped.
 			if (!flipx) {
@@ -264,7 +264,7 @@ public class ManageZombie3 : MonoBehaviour
 				if(!PlayerManager.instance.ball.transform.GetChild(0).gameObject.activeSelf && !PlayerManager.instance.ball.transform.GetChild(1).gameObject.activeSelf)
 				{
 						coll.collider.gameObject.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
-						coll.collider.gameObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (500, rand));
+						coll.collider.gameObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (500, addForceUp));
 
 				}else{
 					if(PlayerManager.instance.ball.transform.GetChild(0).gameObject.activeSelf)
@@ -292,7 +292,7 @@ public class ManageZombie3 : MonoBehaviour
 						// activation.
 						StartCoroutine (searchIceZombie ());
 						coll.collider.gameObject.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
-						coll.collider.gameObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (500, rand));
+						coll.collider.gameObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (500, addForceUp));
 						PlayerManager.instance.ball.transform.GetChild (1).gameObject.SetActive (false);
 					}
 				}
@@ -315,7 +315,7 @@ public class ManageZombie3 : MonoBehaviour
 					if(!PlayerManager.instance.ball.transform.GetChild(0).gameObject.activeSelf && !PlayerManager.instance.ball.transform.GetChild(1).gameObject.activeSelf)
 					{
 						coll.collider.gameObject.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
-						coll.collider.gameObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (-500, rand));
+						coll.collider.gameObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (-500, addForceUp));
 
 				}else{
 					if(PlayerManager.instance.ball.transform.GetChild(0).gameObject.activeSelf)
@@ -337,7 +337,7 @@ public class ManageZombie3 : MonoBehaviour
 						Instantiate (HitIce,new Vector3 (gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z), Quaternion.identity);
 						StartCoroutine (searchIceZombie ());
 						coll.collider.gameObject.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
-						coll.collider.gameObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (-500, rand));
+						coll.collider.gameObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (-500, addForceUp));
 						PlayerManager.instance.ball.transform.GetChild (1).gameObject.SetActive (false);
 					}
 				}
@@ -438,8 +438,8 @@ public class ManageZombie3 : MonoBehaviour
 	/// </summary>
 	IEnumerator searchIceZombie()
 	{
-		Collider2D[] hitRight = Physics2D.OverlapCircleAll(gameObject.transform.position, 4f, 1 << 8);
-		foreach (Collider2D colaux in hitRight) {
+		Collider2D[] nearby = Physics2D.OverlapCircleAll(gameObject.transform.position, 4f, 1 << 8);
+		foreach (Collider2D colaux in nearby) {
 			// Enemies destroyed during the 2 s wait compare equal to null here and are skipped.
 			if (colaux.gameObject != null && colaux.tag == "enemy") {
 				LeanTween.color(colaux.gameObject, Color.blue,1f);
@@ -458,7 +458,7 @@ public class ManageZombie3 : MonoBehaviour
 			}
 		}
 		yield return new WaitForSeconds (2f);
-		foreach (Collider2D colaux in hitRight) {
+		foreach (Collider2D colaux in nearby) {
 			if (colaux.gameObject != null && colaux.tag == "enemy") {
 				LeanTween.color(colaux.gameObject, Color.white,1f);
 				if(colaux.GetComponent<ManageZombie1>() != null)

@@ -160,13 +160,13 @@ public class ManageZombie5 : MonoBehaviour
 	
 		if(flipx)
 		{
-		Vector3 fwd = transform.TransformPoint(Vector3.zero);	
-		Debug.DrawRay(new Vector3(fwd.x, fwd.y + 2f, 0), new Vector3(-4, 0, 0), Color.red);
+		Vector3 convergedPoint = transform.TransformPoint(Vector3.zero);	
+		Debug.DrawRay(new Vector3(convergedPoint.x, convergedPoint.y + 2f, 0), new Vector3(-4, 0, 0), Color.red);
 		}
 		else
 		{
-		Vector3 fwd = transform.TransformPoint(Vector3.zero);	
-		Debug.DrawRay(new Vector3(fwd.x, fwd.y + 2f, 0), new Vector3(4, 0, 0), Color.red);
+		Vector3 convergedPoint = transform.TransformPoint(Vector3.zero);	
+		Debug.DrawRay(new Vector3(convergedPoint.x, convergedPoint.y + 2f, 0), new Vector3(4, 0, 0), Color.red);
 		}
 
 
@@ -362,7 +362,7 @@ public class ManageZombie5 : MonoBehaviour
 		Instantiate(Hit,new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + 1f,gameObject.transform.position.z),Quaternion.identity);
 
 
-		float yball = UnityEngine.Random.Range(100f,500f);
+		float addForceUp = UnityEngine.Random.Range(100f,500f);
 		if(!flipx)
 		{
 					// Child 0 and 1 of the ball are the fire and ice states; a plain ball is
@@ -371,7 +371,7 @@ public class ManageZombie5 : MonoBehaviour
 					if(!PlayerManager.instance.ball.transform.GetChild(0).gameObject.activeSelf && !PlayerManager.instance.ball.transform.GetChild(1).gameObject.activeSelf)
 					{
 					coll.collider.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-					coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce( new Vector2(500,yball));
+					coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce( new Vector2(500,addForceUp));
 					}
 					else
 					{
@@ -396,7 +396,7 @@ public class ManageZombie5 : MonoBehaviour
 						Instantiate(HitIce, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y,gameObject.transform.position.z),Quaternion.identity);
 					    StartCoroutine(searchIceZombie());
 						coll.collider.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-						coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce( new Vector2(500,yball));
+						coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce( new Vector2(500,addForceUp));
 						PlayerManager.instance.ball.transform.GetChild(1).gameObject.SetActive(false);
 						}
 						
@@ -422,7 +422,7 @@ public class ManageZombie5 : MonoBehaviour
 					if(!PlayerManager.instance.ball.transform.GetChild(0).gameObject.activeSelf && !PlayerManager.instance.ball.transform.GetChild(1).gameObject.activeSelf)
 					{
 					coll.collider.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-					coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce( new Vector2(-500,yball));
+					coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce( new Vector2(-500,addForceUp));
 					}
 					else
 					{
@@ -439,13 +439,13 @@ public class ManageZombie5 : MonoBehaviour
 
 						if(PlayerManager.instance.ball.transform.GetChild(1).gameObject.activeSelf)
 						{
-						GameObject Hit2 = Resources.Load("iced") as GameObject;
+						GameObject HitIce = Resources.Load("iced") as GameObject;
 						AudioManager.AudioGeneral.IceBallBreakPlay();
 
-                        Instantiate(Hit2, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y,gameObject.transform.position.z),Quaternion.identity);
+                        Instantiate(HitIce, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y,gameObject.transform.position.z),Quaternion.identity);
 					    StartCoroutine(searchIceZombie());
 						coll.collider.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-						coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce( new Vector2(-500,yball));
+						coll.collider.gameObject.GetComponent<Rigidbody2D>().AddForce( new Vector2(-500,addForceUp));
 						PlayerManager.instance.ball.transform.GetChild(1).gameObject.SetActive(false);
 						}
 						
@@ -544,8 +544,8 @@ public class ManageZombie5 : MonoBehaviour
 	IEnumerator searchIceZombie()
 	{
 	
-		Collider2D[] hitRight = Physics2D.OverlapCircleAll(gameObject.transform.position, 4, 1 << 8);
-				foreach (Collider2D colaux in hitRight)
+		Collider2D[] nearby = Physics2D.OverlapCircleAll(gameObject.transform.position, 4, 1 << 8);
+				foreach (Collider2D colaux in nearby)
 				{
 					if(colaux.tag == "enemy")
 					{
@@ -566,7 +566,7 @@ public class ManageZombie5 : MonoBehaviour
                 }
 
 		yield return new WaitForSeconds(2f);
-				foreach (Collider2D colaux in hitRight)
+				foreach (Collider2D colaux in nearby)
 				{
 					if(colaux.tag == "enemy")
 					{

@@ -416,8 +416,8 @@ public class PlayerManager : MonoBehaviour
 	/// </summary>
 	public IEnumerator callReviveRout(){
 		yield return new WaitForSeconds(0.1f);
-		Collider2D[] hitRight = Physics2D.OverlapCircleAll(new Vector3 (transform.position.x,transform.position.y,0), 6f, 1 << 8);
-		foreach (Collider2D colaux in hitRight){
+		Collider2D[] nearby = Physics2D.OverlapCircleAll(new Vector3 (transform.position.x,transform.position.y,0), 6f, 1 << 8);
+		foreach (Collider2D colaux in nearby){
 			if(colaux.tag=="enemy"){
 				if(colaux.gameObject.transform.position.x<transform.position.x)
 					colaux.gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector3 (-10,0,0),ForceMode2D.Impulse);
