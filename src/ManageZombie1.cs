@@ -85,7 +85,7 @@ public class ManageZombie1 : MonoBehaviour {
 			// tween on the player each time.
 			if(GameManager.Instance.GameOver)
 			{
-				gameObject.gameObject.GetComponent<SpriteRenderer>().enabled = false;
+				gameObject.GetComponent<SpriteRenderer>().enabled = false;
 				LeanTween.alpha(PlayerManager.instance.gameObject,0f,1f);
 			}
 
@@ -484,20 +484,20 @@ public class ManageZombie1 : MonoBehaviour {
 
 
 	/// <summary>
-	/// Freezes every "enemy" within 4 units, on the layer mask 256 (layer 8 only), including this
-	/// one, for 2 seconds, then sets speed to 2 whatever it was before.
+	/// Freezes every "enemy" within 4 units on layer 8, including this one, for 2 seconds, then
+	/// sets speed to 2 whatever it was before.
 	/// </summary>
 	IEnumerator searchIceZombie(){
 
 
-				Collider2D[] nearby= Physics2D.OverlapCircleAll(gameObject.transform.position, 4f,256);
+				Collider2D[] nearby= Physics2D.OverlapCircleAll(gameObject.transform.position, 4f,1 << 8);
 
 
 				foreach(Collider2D colaux in nearby)
 
 				{
 				
-					if(colaux.GetComponent<Collider2D>().tag == "enemy")
+					if(colaux.tag == "enemy")
 
 					{
 
@@ -521,7 +521,7 @@ public class ManageZombie1 : MonoBehaviour {
 		// The same collider array is reused after the wait; an enemy destroyed in the meantime
 		// would fail here on GetComponent.
 		foreach(Collider2D colaux in nearby){
-			if(colaux.GetComponent<Collider2D>().tag == "enemy")
+			if(colaux.tag == "enemy")
 			{
 
 				LeanTween.color(colaux.gameObject,Color.white,1f);

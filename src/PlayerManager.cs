@@ -186,18 +186,15 @@ public class PlayerManager : MonoBehaviour
 							
 							glowParticle = Resources.Load ("StreetGlow") as GameObject; 
 							
-							GameObject streetGlowParticle;
-							
-							streetGlowParticle = Instantiate (glowParticle, hit.transform.position, Quaternion.identity) as GameObject;
+							GameObject streetGlowParticle = Instantiate (glowParticle, hit.transform.position, Quaternion.identity) as GameObject;
 							// The Street effect is parented to the ball so it moves with it.
 							streetGlowParticle.transform.parent = ball.transform;
 							
 						} else if (GetComponent<Animator>().runtimeAnimatorController.name == "BulkkAnimator") { 
 							
 							glowParticle = Resources.Load ("BulkkGlow") as GameObject;
-							GameObject bulkkGlowParticle;
 							
-							bulkkGlowParticle = Instantiate (glowParticle, hit.transform.position, Quaternion.identity) as GameObject;
+							Instantiate (glowParticle, hit.transform.position, Quaternion.identity);
 							
 						} else { 
 							
@@ -217,12 +214,12 @@ public class PlayerManager : MonoBehaviour
 							
 							if (change < 0.5f) {
 								transform.position = new Vector2 (transform.position.x, ball.transform.position.y - 0.5f);
-								ball.GetComponent<Collider2D> ().gameObject.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
+								ball.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
 								StartCoroutine (removebike());
 							} else {
 								
 								transform.position = new Vector2 (transform.position.x + 1, ball.transform.position.y - 0.5f);
-								ball.GetComponent<Collider2D> ().gameObject.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
+								ball.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
 								StartCoroutine (removehead());
 							}
 						} else {
@@ -245,8 +242,8 @@ public class PlayerManager : MonoBehaviour
 						}
 						
 						else {
-							hit.GetComponent<Collider2D> ().gameObject.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
-							hit.GetComponent<Collider2D> ().gameObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (1000f, 0.1f));
+							hit.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
+							hit.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (1000f, 0.1f));
 						}
 						
 						
@@ -275,17 +272,14 @@ public class PlayerManager : MonoBehaviour
 							
 							glowParticle = Resources.Load ("StreetGlow") as GameObject; 
 							
-							GameObject streetGlowParticle;
-							
-							streetGlowParticle = Instantiate (glowParticle, hit.transform.position, Quaternion.identity) as GameObject;
+							GameObject streetGlowParticle = Instantiate (glowParticle, hit.transform.position, Quaternion.identity) as GameObject;
 							streetGlowParticle.transform.parent = ball.transform;
 							
 						} else if (GetComponent<Animator>().runtimeAnimatorController.name == "BulkkAnimator") { 
 							
 							glowParticle = Resources.Load ("BulkkGlow") as GameObject;
-							GameObject bulkkGlowParticle;
 							
-							bulkkGlowParticle = Instantiate (glowParticle, hit.transform.position, Quaternion.identity) as GameObject;
+							Instantiate (glowParticle, hit.transform.position, Quaternion.identity);
 							
 						} else { 
 							
@@ -302,12 +296,12 @@ public class PlayerManager : MonoBehaviour
 							
 							if (change < 0.5f) {
 								transform.position = new Vector2 (transform.position.x -1f, ball.transform.position.y );
-								ball.GetComponent<Collider2D> ().gameObject.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
+								ball.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
 								StartCoroutine (removehead ());
 							} else {
 								
 								transform.position = new Vector2 (transform.position.x, ball.transform.position.y );
-								ball.GetComponent<Collider2D> ().gameObject.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
+								ball.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
 								StartCoroutine (removebike ());
 							}
 						} else {
@@ -327,8 +321,8 @@ public class PlayerManager : MonoBehaviour
 						} 
 						
 						else {
-							hit.GetComponent<Collider2D> ().gameObject.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
-							hit.GetComponent<Collider2D> ().gameObject.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (-1000f, 0.1f));
+							hit.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
+							hit.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (-1000f, 0.1f));
 						}
 					}
 				}

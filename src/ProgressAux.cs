@@ -9,8 +9,7 @@ public class ProgressAux : MonoBehaviour {
 		// Cleared first so a lower saved progress replaces earlier marks; Progress "3" completes
 		// levels 0, 1 and 2.
 		LevelsMap.ClearAllProgress ();
-		int i;
-		for (i = 0; i < System.Convert.ToInt32(AWSManager.Instance.UserInfo.Progress); i++) 
+		for (int i = 0; i < System.Convert.ToInt32(AWSManager.Instance.UserInfo.Progress); i++) 
 		{
 			LevelsMap.CompleteLevel (i);
 		}
@@ -19,8 +18,7 @@ public class ProgressAux : MonoBehaviour {
 	public void LoadLevelsAfterLogin()
 	{
 		LevelsMap.ClearAllProgress ();
-		int i;
-		for (i = 0; i < System.Convert.ToInt32(AWSManager.Instance.UserInfo.Progress); i++) 
+		for (int i = 0; i < System.Convert.ToInt32(AWSManager.Instance.UserInfo.Progress); i++) 
 		{
 			LevelsMap.CompleteLevel (i);
 		}

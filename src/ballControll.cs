@@ -23,13 +23,11 @@ public class ballControll : MonoBehaviour {
 	        var x = UnityEngine.Random.Range(0.0f,1.0f);
 	        if(x > 0.5f)
 	        {
-				float valorPositivo= 100;
-				GetComponent<Rigidbody2D>().AddForce(new Vector2 (valorPositivo, 20));
+				GetComponent<Rigidbody2D>().AddForce(new Vector2 (100, 20));
 	        }
 	        else
 	        {
-				float valorNegativo= (-100);
-				GetComponent<Rigidbody2D>().AddForce(new Vector2 (valorNegativo, 20));
+				GetComponent<Rigidbody2D>().AddForce(new Vector2 (-100, 20));
 			}
 		}
     }

@@ -185,7 +185,7 @@ public class loggedIn : MonoBehaviour {
         {
             // Any failure, such as a missing child, is logged with the group name, and the entries
             // created so far remain.
-            Debug.LogError(GroupList + ": " + ex.Message.ToString());
+            Debug.LogError(GroupList + ": " + ex.Message);
         }
     }
 }
