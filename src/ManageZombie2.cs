@@ -203,7 +203,7 @@ public class ManageZombie2 : MonoBehaviour
 		// interacting after the loss.
 		Physics2D.IgnoreLayerCollision (8, 10, true);
 		PlayerManager.instance.ball.gameObject.GetComponent<Rigidbody2D> ().isKinematic = true;
-		PlayerManager.instance.ball.gameObject.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0, 0);
+		PlayerManager.instance.ball.gameObject.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 		PlayerManager.instance.ball.gameObject.GetComponent<SpriteRenderer>().enabled = false;
 		GameManager.Instance.GameOver = true;
 		// Enemy health bars are found by their instantiated clone name, so renaming the prefab

@@ -83,7 +83,7 @@ public class PlayerManager : MonoBehaviour
 
 		// After game over the ball is stopped every frame, so physics cannot carry it on.
 		if (GameManager.Instance != null && GameManager.Instance.GameOver && ball!=null) {
-			ball.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0,0);
+			ball.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 		}
 		
 		// In scene "2" input also waits for level2Tut. Other scenes only wait for gameStartedAux.
@@ -214,12 +214,12 @@ public class PlayerManager : MonoBehaviour
 							
 							if (change < 0.5f) {
 								transform.position = new Vector2 (transform.position.x, ball.transform.position.y - 0.5f);
-								ball.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
+								ball.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 								StartCoroutine (removebike());
 							} else {
 								
 								transform.position = new Vector2 (transform.position.x + 1, ball.transform.position.y - 0.5f);
-								ball.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
+								ball.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 								StartCoroutine (removehead());
 							}
 						} else {
@@ -242,7 +242,7 @@ public class PlayerManager : MonoBehaviour
 						}
 						
 						else {
-							hit.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
+							hit.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 							hit.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (1000f, 0.1f));
 						}
 						
@@ -296,12 +296,12 @@ public class PlayerManager : MonoBehaviour
 							
 							if (change < 0.5f) {
 								transform.position = new Vector2 (transform.position.x -1f, ball.transform.position.y );
-								ball.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
+								ball.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 								StartCoroutine (removehead ());
 							} else {
 								
 								transform.position = new Vector2 (transform.position.x, ball.transform.position.y );
-								ball.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
+								ball.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 								StartCoroutine (removebike ());
 							}
 						} else {
@@ -321,7 +321,7 @@ public class PlayerManager : MonoBehaviour
 						} 
 						
 						else {
-							hit.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
+							hit.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 							hit.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (-1000f, 0.1f));
 						}
 					}
@@ -354,7 +354,7 @@ public class PlayerManager : MonoBehaviour
 		// Layers 8 and 10 stop colliding from here on. This coroutine never turns that back on.
 		Physics2D.IgnoreLayerCollision( 8, 10 );
 		instance.ball.gameObject.GetComponent<Rigidbody2D> ().isKinematic = true;
-		instance.ball.gameObject.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
+		instance.ball.gameObject.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 		instance.ball.gameObject.GetComponent<SpriteRenderer> ().enabled = false;
 		instance.gameObject.GetComponent<SpriteRenderer> ().enabled = false;
 		GameManager.Instance.GameOver=true;

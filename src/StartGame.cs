@@ -42,7 +42,7 @@ public class StartGame : MonoBehaviour {
 		LeanTween.alpha(adeptos,1f,1f);
 		gm.enabled = true;			
 		GameObject BallPrefab = Resources.Load("Skins/Ball/Ball_Normal") as GameObject;
-        GameObject ballaux = Instantiate(BallPrefab,new Vector3(0,0,0),Quaternion.identity) as GameObject;
+        GameObject ballaux = Instantiate(BallPrefab,Vector3.zero,Quaternion.identity) as GameObject;
 		PlayerManager.instance.ball = ballaux;
 		
 		PlayerManager.instance.gameStartedAux = true;
@@ -109,7 +109,7 @@ public class StartGame : MonoBehaviour {
 			}
 			gm.enabled = true;			
 			GameObject BallPrefab = Resources.Load("Skins/Ball/Ball_Normal") as GameObject;
-			GameObject ballaux = Instantiate(BallPrefab,new Vector3(0,0,0),Quaternion.identity) as GameObject;
+			GameObject ballaux = Instantiate(BallPrefab,Vector3.zero,Quaternion.identity) as GameObject;
 			PlayerManager.instance.ball = ballaux;
 			
 

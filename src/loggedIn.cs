@@ -62,7 +62,7 @@ public class loggedIn : MonoBehaviour {
             GameObject NewObj = Instantiate(GameObject.Find("ConsumablesToBuyScoreEntry")) as GameObject;
             NewObj.transform.parent = GameObject.Find("ConsumablesToBuyScrollContain").transform;
             // Assigning parent keeps world scale, so local scale is reset to 1.
-            NewObj.transform.localScale = new Vector3(1f, 1f, 1f);
+            NewObj.transform.localScale = Vector3.one;
 
             Transform spPlayerName = NewObj.transform.Find("ConsumableName");
             Transform spPlayerValue = NewObj.transform.Find("ConsumableCoast");
@@ -159,7 +159,7 @@ public class loggedIn : MonoBehaviour {
                 NewObj.name =  NewObj.name + count.ToString();
                 // SetParent keeps world scale by default, hence the reset below.
                 NewObj.transform.SetParent(GameObject.Find(GroupList + "ScrollContain").transform);
-                NewObj.transform.localScale = new Vector3(1f, 1f, 1f);
+                NewObj.transform.localScale = Vector3.one;
 
                 Transform spPlayerName = NewObj.transform.Find("FriendName");
                 Transform spPlayerValue = NewObj.transform.Find("FriendID");
