@@ -519,7 +519,7 @@ public class ManageZombie1 : MonoBehaviour {
 		yield return new WaitForSeconds(2f);
 
 		// The same collider array is reused after the wait; an enemy destroyed in the meantime
-		// would fail here on GetComponent.
+		// would fail here on its tag.
 		foreach(Collider2D colaux in nearby){
 			if(colaux.tag == "enemy")
 			{
